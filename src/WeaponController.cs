@@ -64,7 +64,7 @@ public class WeaponController : MonoBehaviour
 	public void OnClickBuyRandom() {
 		int CheckWpBought = 0;
 		for (int i = 0; i < weapons.Length; i++) {
-			if (PlayerPrefs.GetInt ("sprWeapon" + i) >= 1) {
+			if (PlayerPrefs.GetInt ("weapon" + i) >= 1) {
 				CheckWpBought++;
 			}
 		}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PlayerRender : MonoBehaviour
+{
+    public PlayerControl player;
+}
