@@ -106,9 +106,10 @@ public static class Program
         {
             Console.WriteLine($"{e.gameObject.name}: stair {stair.GetValue(e)}, health {e.Health}/{e.maxHealth}, bar {e.healthBar.fillAmount:0.00}, "
                 + $"at {e.transform.position}, velocity {e.myRigid.velocity}, scale x {e.transform.localScale.x:0.0}, "
-                + $"{(e.isDie ? "dead" : "alive")}, spear at {e.spearControl.transform.position} {Shown(e.spearControl.gameObject)}");
+                + $"{(e.isDie ? "dead" : "alive")}, fruit {Shown(e.fruice)}, spear at {e.spearControl.transform.position} {Shown(e.spearControl.gameObject)}");
         }
         Console.WriteLine($"camera x {s.cameraMove.transform.position.x:0.00}, layers x {string.Join(" ", s.layers.Select(l => l.transform.position.x.ToString("0.00")))}");
-        Console.WriteLine($"filter {s.fillterPanel.GetComponent<Image>().color}, picture {Shown(m.screenShoot)}, rate dialog {Shown(s.rateController.rateDialog)}");
+        Console.WriteLine($"filter {s.fillterPanel.GetComponent<Image>().color}, picture {Shown(m.screenShoot)}, rate dialog {Shown(s.rateController.rateDialog)}, "
+            + $"stars filled {s.stars.Count(star => star.transform.GetChild(1).gameObject.activeSelf)}");
     }
 }
