@@ -53,12 +53,12 @@ namespace UnityEngine
         {
             var hit = new RaycastHit2D();
             float best = float.MaxValue;
+            float[] o = { origin.x, origin.y }, d = { direction.x / direction.magnitude, direction.y / direction.magnitude };
             foreach (Collider2D c in Engine.Colliders())
             {
                 if ((layerMask & 1 << c.gameObject.layer) == 0) continue;
                 var (center, half) = c.Box();
                 float near = 0, far = distance;
-                float[] o = { origin.x, origin.y }, d = { direction.x / direction.magnitude, direction.y / direction.magnitude };
                 float[] lo = { center.x - half.x, center.y - half.y }, hi = { center.x + half.x, center.y + half.y };
                 for (int i = 0; i < 2 && near <= far; i++)
                 {
