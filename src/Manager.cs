@@ -44,10 +44,8 @@ public class Manager : MonoBehaviour
         _coinText.text  = coin.ToString();
 
         _level= PlayerPrefs.GetInt("level");
-        // Experience is not restored from the saved "expLevel", so partial progress restarts at
-        // zero each launch.
-        _expLevel = 0;
-        _levelValue.fillAmount = _expLevel ;
+        _expLevel = PlayerPrefs.GetFloat("expLevel");
+        _levelValue.fillAmount = _expLevel / 100;
         _levelText.text = "Level "+ _level;
 
         bestScore = PlayerPrefs.GetInt("bestscore");

@@ -35,12 +35,6 @@ public class Palalat : MonoBehaviour
         scaleX = cam.widthScene *2 / render.sprite.bounds.size.x;
         scaleY = Camera.main.orthographicSize * 2 / render.sprite.bounds.size.y;
 
-        if (autoRemoveCamera)
-        {
-            // Removal distance is half the sprite's scaled width plus half the screen width in
-            // world units (orthographic size × aspect).
-            deltaRemove = new Vector2(render.sprite.bounds.size.x * _transform.localScale.x / 2+Camera.main.orthographicSize*Screen.width/Screen.height, deltaRemove.y);
-        }
         switch (autoScale)
         {
             case AutoScale.nonScale:
@@ -74,6 +68,12 @@ public class Palalat : MonoBehaviour
                         _transform.localScale.z);
                     break;
                 }
+        }
+        if (autoRemoveCamera)
+        {
+            // Removal distance is half the sprite's scaled width plus half the screen width in
+            // world units (orthographic size × aspect).
+            deltaRemove = new Vector2(render.sprite.bounds.size.x * _transform.localScale.x / 2+Camera.main.orthographicSize*Screen.width/Screen.height, deltaRemove.y);
         }
     }
 

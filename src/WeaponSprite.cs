@@ -17,9 +17,9 @@ public class WeaponSprite : MonoBehaviour {
         // scene.
         armor = PlayerPrefs.GetInt("armor");
         Debug.Log(armor);
-        spr_weapon_anim_sprite = GameObject.FindWithTag("fruice"+armor).GetComponent<SpriteRenderer>();
+        spr_weapon_anim_sprite = GameObject.FindWithTag("fruice"+armor)?.GetComponent<SpriteRenderer>();
         spr = GetComponent<SpriteRenderer>();
-        playerControl = GameObject.FindWithTag("Player").GetComponent<PlayerControl>();
+        playerControl = GameObject.FindWithTag("Player")?.GetComponent<PlayerControl>();
         int num = PlayerPrefs.GetInt("select");
         Debug.Log(num);
         StartCoroutine(waitLoadPlayer(num));
@@ -34,7 +34,7 @@ public class WeaponSprite : MonoBehaviour {
             playerControl = GameObject.FindWithTag("Player").GetComponent<PlayerControl>();
         }
         // The attack sprite object is looked up again after the wait, since a tagged object
-        // missing at Start throws there and the earlier reference is not reused.
+        // missing at Start leaves the earlier reference null.
         spr_weapon_anim_sprite = GameObject.FindWithTag("fruice" + armor).GetComponent<SpriteRenderer>();
         // weapon_spr and weapon_anim_sprite are indexed by the same num, so both arrays must hold
         // at least num + 1 entries in matching order.

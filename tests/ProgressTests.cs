@@ -7,22 +7,21 @@ public class ProgressTests : SceneTest
     [Fact]
     public void SavedProgressShowsAndTheFourthKillMakesALevel()
     {
+        PlayerPrefs.SetFloat("expLevel", 50);
         Load(("coin", 10), ("level", 4), ("bestscore", 3));
         Manager m = s.manager;
         Assert.Equal("10", m._coinText.text);
         Assert.Equal("Level 4", m._levelText.text);
         Assert.Equal("3", m.hightScoreText.text);
+        Assert.Equal(0.5f, m._levelValue.fillAmount);
         Color filter = s.fillterPanel.GetComponent<Image>().color;
-        for (int i = 0; i < 3; i++)
-        {
-            m.UpdateExp();
-        }
+        m.UpdateExp();
         Assert.Equal(0.75f, m._levelValue.fillAmount);
         Assert.Equal(4, m._level);
         m.UpdateExp();
         Assert.Equal(5, PlayerPrefs.GetInt("level"));
         Assert.Equal(0, m._levelValue.fillAmount);
-        Assert.Equal(26, PlayerPrefs.GetInt("coin"));
+        Assert.Equal(18, PlayerPrefs.GetInt("coin"));
         Assert.NotEqual(filter, s.fillterPanel.GetComponent<Image>().color);
         Assert.True(m.screenShoot.activeSelf);
         Assert.Same(m.screenShots[0], m.sreenShotImage.sprite);

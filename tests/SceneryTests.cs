@@ -14,8 +14,10 @@ public class SceneryTests : SceneTest
         Assert.Equal(16, cam.position.x, 2);
         Assert.Equal(cam.position.x, far.position.x);
         Assert.Equal(5.5f, near.position.x, 1);
-        Wait(1);
-        Assert.Equal(4 + 0.5f * 4 + 35.56f, near.position.x, 1);
+        Wait(2);
+        Assert.Equal(6.5f, near.position.x, 1);
+        Wait(0.1f);
+        Assert.Equal(4 + 0.5f * 5.1f + 35.56f, near.position.x, 1);
     }
 
     [Fact]

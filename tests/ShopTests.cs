@@ -55,6 +55,26 @@ public class ShopTests : SceneTest
     }
 
     [Fact]
+    public void AWeaponSpriteStartedBeforeThePlayerAndItsAttackSpriteFindsThemAfterItsWait()
+    {
+        Load();
+        WeaponSprite scene = GameObject.FindWithTag("sprWeapon").GetComponent<WeaponSprite>();
+        GameObject fruice = GameObject.FindWithTag("fruice0");
+        s.player.gameObject.tag = fruice.tag = "Untagged";
+        WeaponSprite late = new GameObject("LateWeapon", typeof(SpriteRenderer)).AddComponent<WeaponSprite>();
+        late.weapon_spr = scene.weapon_spr;
+        late.weapon_anim_sprite = scene.weapon_anim_sprite;
+        Engine.Run(1);
+        s.player.gameObject.tag = "Player";
+        fruice.tag = "fruice0";
+        s.player.damageWeapon = 0;
+        Wait(0.2f);
+        Assert.Same(scene.weapon_spr[0], late.GetComponent<SpriteRenderer>().sprite);
+        Assert.Same(late.spr_weapon_anim_sprite, fruice.GetComponent<SpriteRenderer>());
+        Assert.Equal(1, s.player.damageWeapon);
+    }
+
+    [Fact]
     public void NothingIsBoughtOnceTwentyFourWeaponsAreOwned()
     {
         Load(Enumerable.Range(0, 24).Select(i => ("weapon" + i, 1)).Append(("coin", 500)).ToArray());
