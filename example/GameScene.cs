@@ -10,6 +10,7 @@ using UnityEngine.UI;
 public class GameScene
 {
     public const int GroundLayer = 8;
+    public const int Weapons = 33;
     public PlayerControl player;
     public ArcheryControl archery;
     public ArrowControl arrow;
@@ -94,8 +95,8 @@ public class GameScene
         weapon.tag = "sprWeapon";
         weapon.AddComponent<SpriteRenderer>();
         WeaponSprite weaponSprite = weapon.AddComponent<WeaponSprite>();
-        weaponSprite.weapon_spr = Sprites(33);
-        weaponSprite.weapon_anim_sprite = Sprites(33);
+        weaponSprite.weapon_spr = Sprites(Weapons);
+        weaponSprite.weapon_anim_sprite = Sprites(Weapons);
         GameObject fruice0 = Obj("Fruice0", playerObj.transform);
         fruice0.tag = "fruice0";
         fruice0.AddComponent<SpriteRenderer>();
@@ -155,7 +156,7 @@ public class GameScene
         GameObject shop = Obj("WeaponShop");
         s.contentShop = Obj("ContentShop", shop.transform).AddComponent<ContentShop>();
         s.contentShop.pageWidth = 10;
-        for (int i = 1; i <= 33; i++)
+        for (int i = 1; i <= Weapons; i++)
         {
             GameObject item = Obj("Weapon" + i, s.contentShop.transform);
             Obj("Icon", item.transform);
@@ -164,9 +165,9 @@ public class GameScene
         }
         WeaponController wc = s.weaponController = shop.AddComponent<WeaponController>();
         wc.coinText = Ui<Text>("CoinText", shop);
-        wc.weapons = new GameObject[33];
-        wc.BtnSelected = new GameObject[33];
-        wc.BtnLock = new GameObject[33];
+        wc.weapons = new GameObject[Weapons];
+        wc.BtnSelected = new GameObject[Weapons];
+        wc.BtnLock = new GameObject[Weapons];
         shop.SetActive(true);
 
         GameObject scopeShop = Obj("ScopeShop");

@@ -63,7 +63,7 @@ public static class Program
             case "run": enemy.isRunning = !enemy.isRunning; break;
             case "clear": s.listEnemy.ResetEnemy(); break;
             case "buyweapon": s.weaponController.OnClickBuyRandom(); break;
-            case "weapon" when index >= 0 && index <= 32: s.weaponController.OnClickSelectWeapon(index); break;
+            case "weapon" when index >= 0 && index < GameScene.Weapons: s.weaponController.OnClickSelectWeapon(index); break;
             case "buyscope": s.scopeMenu.BtnBuyRandomScope(); break;
             case "scope" when index >= 0 && index <= 2: s.scopeMenu.BtnSelectScope(index); break;
             case "noscope": s.scopeMenu.BtnSelected(); break;
@@ -94,7 +94,7 @@ public static class Program
         Manager m = s.manager;
         Console.WriteLine($"coins {m.coin}, level {m._level}, experience {m._expLevel} (bar {m._levelValue.fillAmount:0.00}), score {m.score}, "
             + $"best {m.bestScore}{(m.newText.gameObject.activeSelf ? " new" : "")}, music {(m.isBgMusic ? "on" : "off")}");
-        var weapons = Enumerable.Range(0, 33).Where(i => PlayerPrefs.GetInt("weapon" + i) >= 1);
+        var weapons = Enumerable.Range(0, GameScene.Weapons).Where(i => PlayerPrefs.GetInt("weapon" + i) >= 1);
         Console.WriteLine($"weapon {s.weaponController.numSelecting}, damage {s.player.damageWeapon}, owned [{string.Join(" ", weapons)}], "
             + $"shop page {Math.Round(-s.contentShop.transform.localPosition.x / s.contentShop.pageWidth) + 0}");
         var scopes = Enumerable.Range(0, 3).Where(i => PlayerPrefs.GetInt("scope" + i) >= 1);

@@ -16,8 +16,8 @@ public class ShopTests : SceneTest
         Wait(0.2f);
         int num = s.weaponController.numSelecting;
         Assert.Equal(50, PlayerPrefs.GetInt("coin"));
-        Assert.Equal(3, Owned("weapon", 33).Count);
-        Assert.Contains(num, Owned("weapon", 33));
+        Assert.Equal(3, Owned("weapon", GameScene.Weapons).Count);
+        Assert.Contains(num, Owned("weapon", GameScene.Weapons));
         Assert.Equal(num, PlayerPrefs.GetInt("select"));
         Assert.True(s.weaponController.BtnSelected[num].activeSelf);
         Assert.False(s.weaponController.BtnLock[num].activeSelf);
@@ -49,9 +49,9 @@ public class ShopTests : SceneTest
         {
             s.weaponController.OnClickBuyRandom();
         }
-        Assert.Equal(Enumerable.Range(0, 16), Owned("weapon", 33));
+        Assert.Equal(Enumerable.Range(0, 16), Owned("weapon", GameScene.Weapons));
         s.weaponController.OnClickBuyRandom();
-        Assert.InRange(Owned("weapon", 33).Last(), 16, 20);
+        Assert.InRange(Owned("weapon", GameScene.Weapons).Last(), 16, 20);
     }
 
     [Fact]
@@ -80,7 +80,7 @@ public class ShopTests : SceneTest
         Load(Enumerable.Range(0, 24).Select(i => ("weapon" + i, 1)).Append(("coin", 500)).ToArray());
         s.weaponController.OnClickBuyRandom();
         Assert.Equal(500, PlayerPrefs.GetInt("coin"));
-        Assert.Equal(24, Owned("weapon", 33).Count);
+        Assert.Equal(24, Owned("weapon", GameScene.Weapons).Count);
     }
 
     [Fact]
