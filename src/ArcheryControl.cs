@@ -13,7 +13,7 @@ public class ArcheryControl : MonoBehaviour
     public GameObject handRight;
     [HideInInspector]
     public bool turn;
-    Vector3 euluArchery;
+    Vector3 eulerArchery;
     Vector3 posiArchery;
     public GameObject archery;
     Vector3 description;
@@ -25,7 +25,7 @@ public class ArcheryControl : MonoBehaviour
     void OnEnable()
     {
         // The pose is captured each enable and restored later by SetArchery.
-        euluArchery = transform.localEulerAngles;
+        eulerArchery = transform.localEulerAngles;
         posiArchery = transform.localPosition;
         if (effect == null)
         {
@@ -144,7 +144,7 @@ public class ArcheryControl : MonoBehaviour
     //archery 2 call
     public void SetArchery()
     {
-        transform.localEulerAngles = euluArchery;
+        transform.localEulerAngles = eulerArchery;
         transform.localPosition = posiArchery;
 
         arrowControl.SetArrow();

@@ -13,13 +13,13 @@ public class ArrowControl : MonoBehaviour
     Vector3 direction;
     Vector3 startArrow;
     Vector3 posArrow;
-    Vector3 euluArrow;
+    Vector3 eulerArrow;
 
     void Awake()
     {
         // Rest pose on the arm, restored by SetArrow.
         posArrow = transform.localPosition;
-        euluArrow = transform.localEulerAngles;
+        eulerArrow = transform.localEulerAngles;
     }
 
     void Update()
@@ -49,7 +49,7 @@ public class ArrowControl : MonoBehaviour
     {
         isFlying = false;
         transform.localPosition = posArrow;
-        transform.localEulerAngles = euluArrow;
+        transform.localEulerAngles = eulerArrow;
     }
 
     private void OnTriggerEnter2D(Collider2D col)

@@ -10,12 +10,12 @@ public class SpearControl : MonoBehaviour
     bool isFlying;
     Vector3 target;
     Vector3 posSpear;
-    Vector3 euluSpear;
+    Vector3 eulerSpear;
 
     void Awake()
     {
         posSpear = transform.localPosition;
-        euluSpear = transform.localEulerAngles;
+        eulerSpear = transform.localEulerAngles;
     }
 
     void Update()
@@ -47,7 +47,7 @@ public class SpearControl : MonoBehaviour
     {
         isFlying = false;
         transform.localPosition = posSpear;
-        transform.localEulerAngles = euluSpear;
+        transform.localEulerAngles = eulerSpear;
         gameObject.SetActive(true);
     }
 }
