@@ -157,7 +157,7 @@ public class Manager : MonoBehaviour
 
     public void UpdateScore(int s)
     {
-        score += (s);
+        score += s;
         scoreText.text = score.ToString();
 
         if (bestScore < score)

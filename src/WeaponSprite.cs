@@ -72,42 +72,42 @@ public class WeaponSprite : MonoBehaviour {
     /// </summary>
     public void SetDamageFromWeapon(int num) {
         if (num <= 23) {
-            playerControl.damageWeapon = (num + 1);
+            playerControl.damageWeapon = num + 1;
         }else if (num == 24)
         {
-            playerControl.damageWeapon = (25);
+            playerControl.damageWeapon = 25;
         }
         else if (num == 25)
         {
-            playerControl.damageWeapon = (27);
+            playerControl.damageWeapon = 27;
         }
         else if (num == 26)
         {
-            playerControl.damageWeapon = (30);
+            playerControl.damageWeapon = 30;
         }
         else if (num == 27)
         {
-            playerControl.damageWeapon = (35);
+            playerControl.damageWeapon = 35;
         }
         else if (num == 28)
         {
-            playerControl.damageWeapon = (40);
+            playerControl.damageWeapon = 40;
         }
         else if (num == 29)
         {
-            playerControl.damageWeapon = (45);
+            playerControl.damageWeapon = 45;
         }
         else if (num == 30)
         {
-            playerControl.damageWeapon = (50);
+            playerControl.damageWeapon = 50;
         }
         else if (num == 31)
         {
-            playerControl.damageWeapon = (60);
+            playerControl.damageWeapon = 60;
         }
         else if (num == 32)
         {
-            playerControl.damageWeapon = (70);
+            playerControl.damageWeapon = 70;
         }
     }
 }
